@@ -4,6 +4,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 
 namespace UnityEngine {
@@ -158,7 +159,7 @@ namespace UnityEngine {
 				List<MonoBehaviour> active = new List<MonoBehaviour>();
 				foreach (GameObject g in GameObject.scene.ToArray())
 					if (g.activeInHierarchy)
-						active.AddRange(g.components.FindAll(c => c is MonoBehaviour).ConvertAll(c => (MonoBehaviour)c));
+						active.AddRange(g.components.OfType<MonoBehaviour>());
 				foreach (MonoBehaviour b in active)
 					if (started.Add(b))
 						Call(b, "Start");
