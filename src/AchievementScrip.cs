@@ -193,7 +193,7 @@ public class AchievementScrip : MonoBehaviour {
 	void CreatAchievement(){
 		AchievementObject ao;
 		//distance
-		ao = new AchievementObject(1,"老司机","行驶 1,000米",MotoState.distance,0f,99998989,true);
+		ao = new AchievementObject(1,"老司机","行驶 1,000米",MotoState.distance,1000f,200,true);
 		listAchievement[0].Add(ao);
 		ao = new AchievementObject(1,"逃犯","行驶3,000米",MotoState.distance,3000f,500,true);
 		listAchievement[0].Add(ao);

@@ -56,7 +56,11 @@ public class ScreenTests {
 		MotoState.buyColdWeapon[1] = true;
 		MotoState.stateDistance[4] = 1;
 		AchievementScrip[] rows = StartedAchievementScreen();
-		AchievementScrip met = rows[1], notMet = rows[2], allClaimed = rows[4];
+		AchievementScrip newPlayer = rows[0], met = rows[1], notMet = rows[2], allClaimed = rows[4];
+
+		Assert.Equal("0/1000", Part<dfLabel>(newPlayer, "chitieu").Text);
+		Assert.Equal("200", Part<dfButton>(newPlayer, "Get").Text);
+		Assert.False(Part<dfButton>(newPlayer, "Get").IsEnabled);
 
 		Assert.Equal("三杀", Part<dfLabel>(met, "Name").Text);
 		Assert.Equal("击败100辆摩托", Part<dfLabel>(met, "info").Text);
