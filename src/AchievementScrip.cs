@@ -193,77 +193,77 @@ public class AchievementScrip : MonoBehaviour {
 	void CreatAchievement(){
 		AchievementObject ao;
 		//distance
-		ao = new AchievementObject(1,"老司机","行驶 1,000米",MotoState.distance,1000f,200,true);
+		ao = new AchievementObject(RUN,"老司机","行驶 1,000米",MotoState.distance,1000f,200,true);
 		listAchievement[0].Add(ao);
-		ao = new AchievementObject(1,"逃犯","行驶3,000米",MotoState.distance,3000f,500,true);
+		ao = new AchievementObject(RUN,"逃犯","行驶3,000米",MotoState.distance,3000f,500,true);
 		listAchievement[0].Add(ao);
-		ao = new AchievementObject(1,"5000 米","行驶5,000米",MotoState.distance,5000f,900,false);
+		ao = new AchievementObject(RUN,"5000 米","行驶5,000米",MotoState.distance,5000f,900,false);
 		listAchievement[0].Add(ao);
-		ao = new AchievementObject(1,"冲刺","行驶8,0000米",MotoState.distance,8000f,1100,false);
+		ao = new AchievementObject(RUN,"冲刺","行驶8,0000米",MotoState.distance,8000f,1100,false);
 		listAchievement[0].Add(ao);
-		ao = new AchievementObject(1,"不明飞行物","行驶12,000米",MotoState.distance,12000f,1200,false);
+		ao = new AchievementObject(RUN,"不明飞行物","行驶12,000米",MotoState.distance,12000f,1200,false);
 		listAchievement[0].Add(ao);
-		ao = new AchievementObject(1,"恶灵骑士","行驶15,000米",MotoState.distance,15000f,2000,false);
+		ao = new AchievementObject(RUN,"恶灵骑士","行驶15,000米",MotoState.distance,15000f,2000,false);
 		listAchievement[0].Add(ao);
-		ao = new AchievementObject(1,"速度之王","行驶20,000米",MotoState.distance,20000f,2500,false);
+		ao = new AchievementObject(RUN,"速度之王","行驶20,000米",MotoState.distance,20000f,2500,false);
 		listAchievement[0].Add(ao);
-		ao = new AchievementObject(1,"变速器","行驶25,000米",MotoState.distance,25000f,3000,false);
+		ao = new AchievementObject(RUN,"变速器","行驶25,000米",MotoState.distance,25000f,3000,false);
 		listAchievement[0].Add(ao);
-		ao = new AchievementObject(1,"疾风步","行驶30,000米",MotoState.distance,30000f,3500,false);
+		ao = new AchievementObject(RUN,"疾风步","行驶30,000米",MotoState.distance,30000f,3500,false);
 		listAchievement[0].Add(ao);
 		
 		//kill
-		ao = new AchievementObject(2,"双杀","击败50辆摩托",MotoState.kill,50f,100,false);
+		ao = new AchievementObject(KILL,"双杀","击败50辆摩托",MotoState.kill,50f,100,false);
 		listAchievement[1].Add(ao);
-		ao = new AchievementObject(2,"三杀","击败100辆摩托",MotoState.kill,100f,200,false);
+		ao = new AchievementObject(KILL,"三杀","击败100辆摩托",MotoState.kill,100f,200,false);
 		listAchievement[1].Add(ao);
-		ao = new AchievementObject(2,"有潜力","击败200辆摩托",MotoState.kill,200f,1000,false);
+		ao = new AchievementObject(KILL,"有潜力","击败200辆摩托",MotoState.kill,200f,1000,false);
 		listAchievement[1].Add(ao);
-		ao = new AchievementObject(2,"斯巴达","击败500辆摩托",MotoState.kill,500f,10000,false);
+		ao = new AchievementObject(KILL,"斯巴达","击败500辆摩托",MotoState.kill,500f,10000,false);
 		listAchievement[1].Add(ao);
-		ao = new AchievementObject(2,"死神","击败700辆摩托",MotoState.kill,700f,15000,false);
+		ao = new AchievementObject(KILL,"死神","击败700辆摩托",MotoState.kill,700f,15000,false);
 		listAchievement[1].Add(ao);
-		ao = new AchievementObject(2,"公路之王","击败1000辆摩托",MotoState.kill,1000f,30000,false);
+		ao = new AchievementObject(KILL,"公路之王","击败1000辆摩托",MotoState.kill,1000f,30000,false);
 		listAchievement[1].Add(ao);
 		
 		//nitro
-		ao = new AchievementObject(3,"氮气 1st","收集50个氮气",MotoState.nitro,50f,100,false);
+		ao = new AchievementObject(NITRO,"氮气 1st","收集50个氮气",MotoState.nitro,50f,100,false);
 		listAchievement[2].Add(ao);
-		ao = new AchievementObject(3,"收藏家","收集100个氮气",MotoState.nitro,100f,300,false);
+		ao = new AchievementObject(NITRO,"收藏家","收集100个氮气",MotoState.nitro,100f,300,false);
 		listAchievement[2].Add(ao);
-		ao = new AchievementObject(3,"需要氮气","收集300个氮气",MotoState.nitro,300f,500,false);
+		ao = new AchievementObject(NITRO,"需要氮气","收集300个氮气",MotoState.nitro,300f,500,false);
 		listAchievement[2].Add(ao);
-		ao = new AchievementObject(3,"更多氮气","收集500个氮气",MotoState.nitro,500f,1000,false);
+		ao = new AchievementObject(NITRO,"更多氮气","收集500个氮气",MotoState.nitro,500f,1000,false);
 		listAchievement[2].Add(ao);
-		ao = new AchievementObject(3,"额外氮气","收集1,000个氮气",MotoState.nitro,1000f,1500,false);
+		ao = new AchievementObject(NITRO,"额外氮气","收集1,000个氮气",MotoState.nitro,1000f,1500,false);
 		listAchievement[2].Add(ao);
-		ao = new AchievementObject(3,"氮气专家","收集2,000个氮气",MotoState.nitro,2000f,5000,false);
+		ao = new AchievementObject(NITRO,"氮气专家","收集2,000个氮气",MotoState.nitro,2000f,5000,false);
 		listAchievement[2].Add(ao);
 		
 		//coin
-		ao = new AchievementObject(4,"首枚金牌","收集100个金币",MotoState.coin,100f,500,false);
+		ao = new AchievementObject(COIN,"首枚金牌","收集100个金币",MotoState.coin,100f,500,false);
 		listAchievement[3].Add(ao);
-		ao = new AchievementObject(4,"小富","收集200个金币",MotoState.coin,200f,1000,false);
+		ao = new AchievementObject(COIN,"小富","收集200个金币",MotoState.coin,200f,1000,false);
 		listAchievement[3].Add(ao);
-		ao = new AchievementObject(4,"一大袋金币","收集500个金币",MotoState.coin,500f,2000,false);
+		ao = new AchievementObject(COIN,"一大袋金币","收集500个金币",MotoState.coin,500f,2000,false);
 		listAchievement[3].Add(ao);
-		ao = new AchievementObject(4,"我是焦点","收集1,000个金币",MotoState.coin,1000f,3000,false);
+		ao = new AchievementObject(COIN,"我是焦点","收集1,000个金币",MotoState.coin,1000f,3000,false);
 		listAchievement[3].Add(ao);
-		ao = new AchievementObject(4,"我是土豪","收集3,000个金币",MotoState.coin,3000f,4000,false);
+		ao = new AchievementObject(COIN,"我是土豪","收集3,000个金币",MotoState.coin,3000f,4000,false);
 		listAchievement[3].Add(ao);
-		ao = new AchievementObject(4,"人生赢家","收集5,000个金币",MotoState.coin,5000f,5000,false);
+		ao = new AchievementObject(COIN,"人生赢家","收集5,000个金币",MotoState.coin,5000f,5000,false);
 		listAchievement[3].Add(ao);
 		
 		//coldweapon
-		ao = new AchievementObject(5,"冷血杀手","购买一件冷兵器",0f,1f,1000,false);
+		ao = new AchievementObject(COLDWEAPON,"冷血杀手","购买一件冷兵器",0f,1f,1000,false);
 		listAchievement[4].Add(ao);
 		
 		//hotweapon
-		ao = new AchievementObject(6,"射击达人","购买一把枪",0f,1f,1000,false);
+		ao = new AchievementObject(HOTWEAPON,"射击达人","购买一把枪",0f,1f,1000,false);
 		listAchievement[5].Add(ao);
 		//motor
 		
-		ao = new AchievementObject(7,"摩托车手","购买一辆摩托",0f,1f,5000,false);
+		ao = new AchievementObject(MOTOR,"摩托车手","购买一辆摩托",0f,1f,5000,false);
 		listAchievement[6].Add(ao);
 	}
 	
